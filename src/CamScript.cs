@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections;
+
+public class CamScript : MonoBehaviour {
+	
+	/// <summary>
+	/// Holds Vector3 positions, filled by CamTargetScript and replaced with an empty list when a
+	/// new level loads.
+	/// </summary>
+	public ArrayList camTargets = new ArrayList();
+	Vector3 lastPos;
+	Vector3 targetPos;
+	Vector3 mouseScale;
+	Quaternion playerRot;
+	bool preciseCam = false;
+
+	public GameObject thePlayer;
+	
+	float gameSlerp = 0f;
+	float exitSlerp = 0f;
+	
+	public Vector3 levelCenter;
+	
+	MasterScript masterScript;
+	
+	void Start () {	
+		
+		GameObject masterController = GameObject.Find("_masterController");
+		
+		masterScript = (MasterScript)masterController.GetComponent("MasterScript");
+				
+	}
+	
+	void Update()
+	{
+		if(Input.GetButtonDown("CameraToggle"))
+		{
+			preciseCam = !preciseCam;
+		}
+	}
+	
+	
+	/// <summary>
+	/// The clip's volume is scaled by the master gameVolume, so 0.8 at a gameVolume of 0.5 plays at
+	/// 0.4.
+	/// </summary>
+	public void playLongSound(AudioClip soundClip, float xvolume, float xpitch)
+	{
+		
+		audio.volume = xvolume;
+		audio.pitch = xpitch;
+		audio.clip = soundClip;
+				
+		audio.volume *= masterScript.gameVolume;
+		audio.Play();
+		
+	}
+	
+	
+}

@@ -1,0 +1,292 @@
+using UnityEngine;
+
+
+public class PlayerScript : MonoBehaviour {
+
+	public int levelSelectReset;
+		
+	int idleTime = 0;
+	
+	public Texture2D blackTex;
+	public Texture2D greenTex;
+	public Texture2D redTex;
+	
+	
+	
+	public bool hasKey = false;
+	public bool hasTeddy = false;
+	
+	GameObject playerKey;
+	GameObject playerTeddy;
+	
+	public Vector3 fixedAxis = new Vector3(1, 0 ,0);
+	public float localRot = 0;
+	public float planarPos = 0;
+	public string charge = "NONE"; // NONE to start
+	
+	Vector3 startPos;
+	float startPlane;
+	float startRot;
+	Vector3 startAxis;
+	
+	//movement
+	Vector3 moveDirection = Vector3.zero;
+	float jumpSpeed = 12.0F;
+	float gravity = 20.0f;
+	int fallTicker = 0;
+	float speed = 10.0F;
+	float terminalVelocity = 35.0f;
+	public float yMove = 0.0f;
+	public bool grounded = false;
+	public bool dying = false;
+	public bool finishedDying = false;
+	
+	
+	
+	public Vector3 lastPos;
+	
+	GameObject playerModel;
+	GameObject playerModelHolder;
+	/// <summary>
+	/// Raycasts only hit colliders on layer 8 (1 &lt;&lt; 8 = 256), so ground must sit on that
+	/// layer.
+	/// </summary>
+	int layerMask = 1 << 8;
+	
+	MasterScript masterScript;
+	bool facingDir = false;
+	GameObject playerMesh;
+	
+	string lastCharge;
+	string firstCharge;
+	float startPlanarPos;
+	bool footTicktock;
+	
+	
+	// Use this for initialization
+	void Start () {
+		// start charge!!
+		charge = "NONE";
+		// Both copies record the starting charge so the player can return to it later.
+		lastCharge = charge;
+		firstCharge = charge;
+		
+	
+		// These lookups need the named scene objects to exist; a missing one gives a null
+		// reference here.
+		GameObject masterObj = GameObject.Find("_masterController");
+		masterScript = (MasterScript)masterObj.GetComponent("MasterScript");
+		masterScript.playerScript = this;
+	
+		startAxis = fixedAxis;
+		startPlane = planarPos;
+		startPos = transform.position;
+		// attach self to the camera
+		GameObject mainCam = GameObject.Find("Main Camera");
+		CamScript camScript = (CamScript)mainCam.GetComponent("CamScript");
+		
+		camScript.thePlayer = this.gameObject;
+		
+		// The player's own renderer is hidden because the separate PlayerModel is what gets drawn.
+		this.renderer.enabled = false;
+		
+		// add the model!
+		playerModel = GameObject.Find("PlayerModel");
+		playerModelHolder = GameObject.Find("PlayerModelHolder");
+		playerModelHolder.transform.eulerAngles = new Vector3(0,90,0);
+		
+		lastPos = transform.position;
+		playerKey = GameObject.Find("PlayerKey");
+		playerTeddy = GameObject.Find("Teddy");
+		
+		playerMesh = GameObject.Find("Cube.001");
+		// The carried key and teddy stay hidden until they are collected.
+		playerKey.renderer.enabled = false;
+		playerTeddy.renderer.enabled = false;
+		playerModel.animation.Play("idle");
+		
+	}
+		
+		
+	
+	/// <summary>
+	/// Shorthand that always snaps the player onto the ground on a hit.
+	/// </summary>
+	bool FindGround(Ray findGroundRay, out RaycastHit findGroundHit, float rayLength){
+		
+		return FindGround(findGroundRay, out findGroundHit, rayLength, true);
+		
+	} // end of FindGround
+	
+	/// <summary>
+	/// Casts along the ray against layer 8 only. On a hit, and only while the player is not rising,
+	/// it places the player one unit off the hit point on the side given by fixedAxis and localRot.
+	/// It then sets grounded and clears yMove. A miss clears grounded. The result is whether
+	/// anything was hit.
+	/// </summary>
+	bool FindGround(Ray findGroundRay, out RaycastHit findGroundHit, float rayLength, bool reposition){
+		
+		bool returnBool = false;
+		
+		
+		Debug.DrawLine(findGroundRay.origin,findGroundRay.origin+findGroundRay.direction);
+		
+		if (Physics.Raycast(findGroundRay,out findGroundHit,rayLength,layerMask)){
+			
+			// do we move the player to sit on top of the ground?
+			if(reposition == true && yMove <= 0){
+				
+				
+				//normal x
+				if(fixedAxis == new Vector3(-1,0,0)){
+					
+					//in x mode
+					if(localRot == 0){
+						// Example: a hit at (2, 0, 5) puts the player at (2, 1, 5).
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y + 1, findGroundHit.point.z);
+					}
+					if(localRot == -90){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y, findGroundHit.point.z - 1);
+					}
+					if(localRot == 90){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y, findGroundHit.point.z + 1);
+					}
+					if(localRot == 180){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y - 1, findGroundHit.point.z);
+					}
+					
+				}
+				
+				//reverse x
+				if(fixedAxis == new Vector3(0,0,-1)){
+					
+					//in x mode
+					if(localRot == 0){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y + 1, findGroundHit.point.z);
+					}
+					if(localRot == 180){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y - 1, findGroundHit.point.z);
+					}
+					if(localRot == -90){
+						transform.position = new Vector3(findGroundHit.point.x + 1, findGroundHit.point.y, findGroundHit.point.z);
+					}
+					if(localRot == 90){
+						transform.position = new Vector3(findGroundHit.point.x - 1, findGroundHit.point.y, findGroundHit.point.z);
+					}
+					
+				}
+				
+				//normal Z
+				if(fixedAxis == new Vector3(1,0,0)){
+					
+					//in x mode
+					if(localRot == 0){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y + 1, findGroundHit.point.z);
+					}
+					if(localRot == 90){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y, findGroundHit.point.z - 1);
+					}
+					if(localRot == -90){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y, findGroundHit.point.z + 1);
+					}
+					if(localRot == 180){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y - 1, findGroundHit.point.z);
+					}
+					
+				}
+				
+				//normal z
+				if(fixedAxis == new Vector3(0,0,1)){
+					
+					//in x mode
+					if(localRot == 0){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y + 1, findGroundHit.point.z);
+					}
+					if(localRot == 90){
+						transform.position = new Vector3(findGroundHit.point.x + 1, findGroundHit.point.y, findGroundHit.point.z);
+					}
+					if(localRot == -90){
+						transform.position = new Vector3(findGroundHit.point.x - 1, findGroundHit.point.y, findGroundHit.point.z);
+					}
+					if(localRot == 180){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y - 1, findGroundHit.point.z);
+					}
+					
+				}
+			
+				//NORMAL Y
+				if(fixedAxis == new Vector3(0,1,0)){
+					
+					//in x mode
+					if(localRot == 0){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y, findGroundHit.point.z + 1);
+					}
+					if(localRot == 90){
+						transform.position = new Vector3(findGroundHit.point.x - 1, findGroundHit.point.y, findGroundHit.point.z);
+					}
+					if(localRot == -90){
+						transform.position = new Vector3(findGroundHit.point.x + 1, findGroundHit.point.y, findGroundHit.point.z);
+					}
+					if(localRot == 180){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y, findGroundHit.point.z - 1);
+					}
+					
+				}
+				
+				// REVERSE Y
+				if(fixedAxis == new Vector3(0,-1,0)){
+					
+					//in x mode
+					if(localRot == 0){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y, findGroundHit.point.z - 1);
+					}
+					if(localRot == 90){
+						transform.position = new Vector3(findGroundHit.point.x - 1, findGroundHit.point.y, findGroundHit.point.z);
+					}
+					if(localRot == -90){
+						transform.position = new Vector3(findGroundHit.point.x + 1, findGroundHit.point.y, findGroundHit.point.z);
+					}
+					if(localRot == 180){
+						transform.position = new Vector3(findGroundHit.point.x, findGroundHit.point.y, findGroundHit.point.z + 1);
+					}
+					
+				}
+				
+				
+				
+				
+				
+				
+				
+				
+				// This runs even when no axis or rotation case matched.
+				grounded = true;
+				yMove = 0;
+			}
+			
+			
+			
+			
+			
+			
+			
+			// This is true for any hit, even when reposition is false or the player is rising;
+			// grounded is left untouched in those cases.
+			returnBool = true;
+			
+		} else{
+			grounded = false;
+			returnBool = false;
+		}
+		
+		return returnBool;
+		
+	} // end of FindGround
+		
+	
+	
+		
+		
+	
+	
+}
