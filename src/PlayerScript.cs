@@ -109,6 +109,18 @@ public class PlayerScript : MonoBehaviour {
 		
 		
 	
+	// the way to the ground for fixedAxis and localRot, where FindGround puts it
+	public Vector3 GetDown () {
+		Vector3 baseDown = new Vector3(0,-1,0);
+		if(fixedAxis == new Vector3(0,1,0)){
+			baseDown = new Vector3(0,0,-1);
+		}
+		if(fixedAxis == new Vector3(0,-1,0)){
+			baseDown = new Vector3(0,0,1);
+		}
+		return Quaternion.AngleAxis(-localRot, fixedAxis) * baseDown;
+	}
+	
 	/// <summary>
 	/// Shorthand that always snaps the player onto the ground on a hit.
 	/// </summary>
