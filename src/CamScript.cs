@@ -31,6 +31,18 @@ public class CamScript : MonoBehaviour {
 				
 	}
 	
+	void FixedUpdate()
+	{
+		if(masterScript.playing == false)
+		{
+			// a wider ring round the boxes, at the slot shown, looking at the level
+			float angle = masterScript.currentMenuRot * Mathf.Deg2Rad;
+			targetPos = masterScript.transform.position + new Vector3(Mathf.Cos(angle) * 40, 5, Mathf.Sin(angle) * 40);
+			transform.position = Vector3.Lerp(transform.position, targetPos, 0.1f);
+			transform.LookAt(levelCenter, new Vector3(0, 1, 0));
+		}
+	}
+	
 	void Update()
 	{
 		if(Input.GetButtonDown("CameraToggle"))

@@ -92,6 +92,42 @@ public class MasterScript : MonoBehaviour {
 	public bool allowMenuRotate=true;
 	private float mouseActivity=0;
 	
+	void Start(){
+		loadTiems();
+		
+		redColor=new Color(sliderR, sliderG, sliderB);
+		greenColor=new Color(sliderBR, sliderBG, sliderBB);
+		
+		// the ring: one box a level, 3.6 degrees apart
+		maxMenuRot=-(totalLevels-1)*3.6f;
+		
+		for(int n=1; n<=totalLevels; n++){
+			GameObject box=(GameObject)Instantiate(menuPrefab);
+			MenuItemScript item=(MenuItemScript)box.GetComponent("MenuItemScript");
+			item.menuNumber=n;
+			
+			// saved by the exit: 1 done, 2 done with teddy
+			int stats=PlayerPrefs.GetInt("LEVELSTATS"+n, 0);
+			if(stats>=1){
+				item.levelDone=true;
+				levelsDone++;
+			}
+			if(stats==2){
+				item.teddyDone=true;
+				teddiesDone++;
+			}
+			
+			float angle=(-90-(n-1)*3.6f)*Mathf.Deg2Rad;
+			box.transform.position=transform.position+new Vector3(Mathf.Cos(angle)*30, 0, Mathf.Sin(angle)*30);
+			menuPositions.Add(box.transform.position);
+			
+			if(n==currentLevelInt){
+				currentLevelItem=item;
+				lastLevelItem=item;
+			}
+		}
+	}
+	
 	/// <summary>
 	/// Runs at the fixed timestep, so every per-step amount here (fades, rotation speed, scroll
 	/// buffer) depends on the physics rate.
@@ -222,8 +258,7 @@ public class MasterScript : MonoBehaviour {
 				
 				
 				
-				// Clamps rotation between maxMenuRot-90.5 and -90. maxMenuRot is never assigned
-				// here, so it stays 0 and the lower bound is -90.5.
+				// Clamps rotation between maxMenuRot-90.5 and -90, the last and the first slot.
 				if(currentMenuRot<maxMenuRot-90-0.5f){
 					currentMenuRot=maxMenuRot-90-0.5f;
 				}else if(currentMenuRot>(-90)){

@@ -100,8 +100,7 @@ public class MenuItemScript : MonoBehaviour {
 			}
 			
 		}else{
-			// Assumes lastLevelItem is already set; it throws if this runs before the master has
-			// recorded one.
+			// lastLevelItem is the box the master recorded at start, or the last one chosen.
 			if (masterScript.currentLevelInt==menuNumber){
 				
 				selected=true;
@@ -192,6 +191,13 @@ public class MenuItemScript : MonoBehaviour {
 		}
 		
 		
+	}
+	
+	void OnMouseOver () {
+		// hovering enlarges the box, so a click on it counts
+		if(masterScript.playing==false){
+			transform.localScale=new Vector3(1.2f, 1.2f, 1.2f);
+		}
 	}
 	
 	private bool reappearTime=false;

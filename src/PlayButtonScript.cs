@@ -20,6 +20,13 @@ public class PlayButtonScript : MonoBehaviour {
 	}
 	
 	
+	void OnMouseOver () {
+		// hovering enlarges the button, so a click on it counts
+		if(masterScript.playing==false){
+			transform.localScale=new Vector3(1.5f, 1.5f, 1.5f);
+		}
+	}
+	
 	void FixedUpdate () {
 		
 		//show hide

@@ -119,6 +119,8 @@ public static class Mathf
 	public static float Sqrt(float f) => MathF.Sqrt(f);
 	public static float Round(float f) => MathF.Round(f);
 	public static float Abs(float f) => MathF.Abs(f);
+	public static float Sin(float f) => MathF.Sin(f);
+	public static float Cos(float f) => MathF.Cos(f);
 	public static float Clamp01(float f) => Math.Clamp(f, 0f, 1f);
 }
 
