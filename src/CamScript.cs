@@ -41,6 +41,35 @@ public class CamScript : MonoBehaviour {
 			transform.position = Vector3.Lerp(transform.position, targetPos, 0.1f);
 			transform.LookAt(levelCenter, new Vector3(0, 1, 0));
 		}
+		else
+		{
+			// the player itself, or the camera target nearest it
+			Vector3 target = levelCenter;
+			if(preciseCam == true)
+			{
+				target = thePlayer.transform.position;
+			}
+			else
+			{
+				float nearest = -1;
+				for(int i = 0; i < camTargets.Count; i++)
+				{
+					float dist = ((Vector3)camTargets[i] - thePlayer.transform.position).magnitude;
+					if(nearest < 0 || dist < nearest)
+					{
+						nearest = dist;
+						target = (Vector3)camTargets[i];
+					}
+				}
+			}
+			
+			// looking along fixedAxis, with up against the player's gravity
+			PlayerScript playerScript = (PlayerScript)thePlayer.GetComponent("PlayerScript");
+			targetPos = target - playerScript.fixedAxis * 20;
+			transform.position = Vector3.Lerp(transform.position, targetPos, 0.1f);
+			playerRot = Quaternion.LookRotation(playerScript.fixedAxis, -playerScript.GetDown());
+			transform.rotation = Quaternion.Slerp(transform.rotation, playerRot, 0.1f);
+		}
 	}
 	
 	void Update()

@@ -61,6 +61,7 @@ public class PlayerScript : MonoBehaviour {
 	string firstCharge;
 	float startPlanarPos;
 	bool footTicktock;
+	int stepTicker = 0;
 	
 	
 	// Use this for initialization
@@ -81,6 +82,7 @@ public class PlayerScript : MonoBehaviour {
 		startAxis = fixedAxis;
 		startPlane = planarPos;
 		startPos = transform.position;
+		startRot = localRot;
 		// attach self to the camera
 		GameObject mainCam = GameObject.Find("Main Camera");
 		CamScript camScript = (CamScript)mainCam.GetComponent("CamScript");
@@ -108,6 +110,106 @@ public class PlayerScript : MonoBehaviour {
 	}
 		
 		
+	
+	void FixedUpdate () {
+		
+		if(dying == true){
+			// fade once, then back to the start when the fade has finished
+			if(finishedDying == true){
+				transform.position = startPos;
+				fixedAxis = startAxis;
+				localRot = startRot;
+				charge = firstCharge;
+				hasKey = false;
+				hasTeddy = false;
+				yMove = 0;
+				dying = false;
+				finishedDying = false;
+			} else if(masterScript.fading == false){
+				masterScript.fading = true;
+			}
+		} else if(masterScript.playing == true){
+			Vector3 down = GetDown();
+			Vector3 right = Vector3.Cross(-down, fixedAxis);
+			RaycastHit hit;
+			
+			// walk, unless a wall is ahead
+			float move = Input.GetAxis("Horizontal") * speed * Time.deltaTime;
+			if(move != 0){
+				Ray aheadRay = new Ray(transform.position, right * move);
+				if(Physics.Raycast(aheadRay, out hit, 0.5f + Mathf.Abs(move), 1 << 9) == true){
+					Die();
+				}
+				if(Physics.Raycast(aheadRay, out hit, 0.5f + Mathf.Abs(move), layerMask) == false){
+					transform.position = transform.position + right * move;
+				}
+			}
+			
+			if(grounded == true && Input.GetButton("Jump") == true){
+				yMove = jumpSpeed;
+				grounded = false;
+				masterScript.playSound("JUMP");
+			}
+			
+			yMove = yMove - gravity * Time.deltaTime;
+			if(yMove < -terminalVelocity){
+				yMove = -terminalVelocity;
+			}
+			
+			// a ceiling stops a rise
+			if(yMove > 0 && Physics.Raycast(new Ray(transform.position, -down), out hit, 1, layerMask) == true){
+				yMove = 0;
+			}
+			transform.position = transform.position - down * yMove * Time.deltaTime;
+			
+			bool wasGrounded = grounded;
+			FindGround(new Ray(transform.position, down), out hit, 1);
+			if(grounded == true){
+				if(wasGrounded == false){
+					masterScript.playSound("LAND");
+				}
+				fallTicker = 0;
+				
+				stepTicker++;
+				if(move != 0 && stepTicker > 12){
+					stepTicker = 0;
+					masterScript.playSound("STEP");
+				}
+			} else {
+				fallTicker++;
+				if(fallTicker > 150){
+					Die();
+				}
+			}
+			
+			// a fryer not of this charge
+			if(Physics.Raycast(new Ray(transform.position, down), out hit, 1, 1 << 9) == true){
+				Die();
+			}
+		}
+		
+		// show what is carried, and the charge
+		playerKey.renderer.enabled = hasKey;
+		playerTeddy.renderer.enabled = hasTeddy;
+		
+		if(charge != lastCharge){
+			lastCharge = charge;
+			if(charge == "RED"){
+				playerMesh.renderer.material.mainTexture = redTex;
+			} else if(charge == "GREEN"){
+				playerMesh.renderer.material.mainTexture = greenTex;
+			} else {
+				playerMesh.renderer.material.mainTexture = blackTex;
+			}
+		}
+	}
+	
+	void Die () {
+		if(dying == false){
+			dying = true;
+			masterScript.playSound("DIE");
+		}
+	}
 	
 	// the way to the ground for fixedAxis and localRot, where FindGround puts it
 	public Vector3 GetDown () {
