@@ -350,6 +350,57 @@ public class MasterScript : MonoBehaviour {
 		
 	}
 	
+	void OnGUI(){
+		GUI.skin=theSkin;
+		Color oldC=GUI.color;
+		Color thisC=oldC;
+		
+		//concept
+		thisC.a=conceptAlpha;
+		GUI.color=thisC;
+		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), conceptImg);
+		GUI.color=oldC;
+		
+		if(topMenu==true){
+			GUI.DrawTexture(new Rect(Screen.width/2-200,40,400,200), logoTex);
+			
+			if(currentTopMenu=="TOP"){
+				if(GUI.Button(new Rect(Screen.width/2-100,580,200,40), "Options")){
+					currentTopMenu="OPTIONS";
+				}
+			}else if(currentTopMenu=="OPTIONS"){
+				// the red charge colour, the green one, then the volume
+				sliderR=GUI.HorizontalSlider(new Rect(Screen.width/2-100,280,200,20), sliderR, 0, 1);
+				sliderG=GUI.HorizontalSlider(new Rect(Screen.width/2-100,320,200,20), sliderG, 0, 1);
+				sliderB=GUI.HorizontalSlider(new Rect(Screen.width/2-100,360,200,20), sliderB, 0, 1);
+				sliderBR=GUI.HorizontalSlider(new Rect(Screen.width/2-100,400,200,20), sliderBR, 0, 1);
+				sliderBG=GUI.HorizontalSlider(new Rect(Screen.width/2-100,440,200,20), sliderBG, 0, 1);
+				sliderBB=GUI.HorizontalSlider(new Rect(Screen.width/2-100,480,200,20), sliderBB, 0, 1);
+				gameVolume=GUI.HorizontalSlider(new Rect(Screen.width/2-100,520,200,20), gameVolume, 0, 1);
+				
+				redColor=new Color(sliderR, sliderG, sliderB);
+				greenColor=new Color(sliderBR, sliderBG, sliderBB);
+				
+				if(GUI.Button(new Rect(Screen.width/2-100,580,200,40), "Back")){
+					saveTiems();
+					currentTopMenu="TOP";
+				}
+			}
+		}else if(playing==false){
+			GUI.Label(new Rect(20,20,400,30), "Levels "+levelsDone+"/"+totalLevels+"  Teddies "+teddiesDone+"/"+totalLevels);
+		}
+		
+		if(helpShown==true){
+			GUI.DrawTexture(new Rect(Screen.width/2-256,Screen.height/2-192,512,384), controlSheet);
+		}
+		
+		//fade it, over everything
+		thisC.a=fadeAlpha;
+		GUI.color=thisC;
+		GUI.DrawTexture(new Rect(-10,-10, Screen.width + 20, Screen.height + 20), fadeTex);
+		GUI.color=oldC;
+	}
+	
 	public AudioClip footstepsound;
 	public AudioClip landsound;
 	public AudioClip teddysound;
