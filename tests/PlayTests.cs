@@ -85,7 +85,7 @@ public class PlayTests
 		Assert.Equal(new Vector3(0, 1, 0), PlayerAt);
 		Assert.Equal("NONE", World.Player.charge);
 		Assert.False(World.Player.hasKey);
-		Assert.True(exit.locked && !exit.open);
+		Assert.True(exit.locked && !exit.open && exit.animation.IsPlaying("closed"));
 		Assert.False(World.Get<KeyScript>("Key").collected);
 	}
 

@@ -8,6 +8,7 @@ public struct Vector3
 	public float x, y, z;
 	public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 	public static Vector3 zero => new Vector3(0, 0, 0);
+	internal float this[int i] => i == 0 ? x : i == 1 ? y : z;
 	public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
 	public Vector3 normalized => this / magnitude;
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);

@@ -73,9 +73,7 @@ public class Component : Object
 	public Component GetComponent(string type) => gameObject.GetComponent(type);
 }
 
-public class Behaviour : Component { }
-
-public class MonoBehaviour : Behaviour
+public class MonoBehaviour : Component
 {
 	internal bool started;
 	public static void print(object message) => Console.WriteLine(message);

@@ -19,24 +19,20 @@ public static class Physics
 		foreach (GameObject o in Scene.All())
 		{
 			if (o.GetComponent<BoxCollider>() == null || ((1 << o.layer) & layerMask) == 0) continue;
-			Vector3 c = o.transform.position, h = o.transform.lossyScale * 0.5f;
+			Vector3 lo = o.transform.position - o.transform.lossyScale * 0.5f, hi = o.transform.position + o.transform.lossyScale * 0.5f;
 			float near = 0, far = float.MaxValue;
-			bool miss = false;
+			bool miss = false, inside = true;
 			for (int i = 0; i < 3 && !miss; i++)
 			{
-				float origin = i == 0 ? ray.origin.x : i == 1 ? ray.origin.y : ray.origin.z;
-				float dir = i == 0 ? ray.direction.x : i == 1 ? ray.direction.y : ray.direction.z;
-				float lo = (i == 0 ? c.x - Math.Abs(h.x) : i == 1 ? c.y - Math.Abs(h.y) : c.z - Math.Abs(h.z));
-				float hi = (i == 0 ? c.x + Math.Abs(h.x) : i == 1 ? c.y + Math.Abs(h.y) : c.z + Math.Abs(h.z));
-				if (Math.Abs(dir) < 1e-9f) { miss = origin < lo || origin > hi; continue; }
-				float t1 = (lo - origin) / dir, t2 = (hi - origin) / dir;
+				float origin = ray.origin[i], dir = ray.direction[i];
+				inside &= origin > lo[i] && origin < hi[i];
+				if (Math.Abs(dir) < 1e-9f) { miss = origin < lo[i] || origin > hi[i]; continue; }
+				float t1 = (lo[i] - origin) / dir, t2 = (hi[i] - origin) / dir;
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
 				miss = near > far;
 			}
 			// a ray that starts inside a box does not hit it
-			bool inside = ray.origin.x > c.x - Math.Abs(h.x) && ray.origin.x < c.x + Math.Abs(h.x) && ray.origin.y > c.y - Math.Abs(h.y)
-				&& ray.origin.y < c.y + Math.Abs(h.y) && ray.origin.z > c.z - Math.Abs(h.z) && ray.origin.z < c.z + Math.Abs(h.z);
 			if (miss || inside || near > distance || near >= hit.distance) continue;
 			hit = new RaycastHit { point = ray.origin + ray.direction * near, distance = near, transform = o.transform };
 		}
