@@ -190,7 +190,7 @@ public class ExitScript : MonoBehaviour {
 				
 				}
 				
-				else
+				else if(masterScript.currentLevelItem.teddyDone == false)
 				{
 				PlayerPrefs.SetInt("LEVELSTATS" + masterScript.currentLevelItem.menuNumber, 1);
 				}

@@ -103,14 +103,19 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void LeavingWithKeyAndTeddySavesTheLevelAndCountsItOnce()
+	public void LeavingWithKeyAndTeddySavesTheLevelAndCountsItOnceAndALaterExitWithoutItKeepsIt()
 	{
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < 3; i++)
 		{
 			if (i == 0) Playing();
 			else World.Master.playing = true;
-			Walk(1, 120);
-			Walk(-1, 8);
+			// the last time the teddy is left behind
+			if (i == 2) Walk(1, 110);
+			else
+			{
+				Walk(1, 120);
+				Walk(-1, 8);
+			}
 			World.Press("Exit");
 			World.Steps(1);
 			World.Press();
