@@ -3,29 +3,14 @@ using Xunit;
 
 public class PlayTests
 {
-	static void Playing()
-	{
-		World.MainScene();
-		World.Master.topMenu = false;
-		World.Master.playing = true;
-	}
-
-	static void Walk(float horizontal, int steps)
-	{
-		World.Press();
-		Input.axes["Horizontal"] = horizontal;
-		World.Steps(steps);
-		World.Press();
-	}
-
 	static Vector3 PlayerAt => GameObject.Find("Player").transform.position;
 
 	[Fact]
 	public void WalkingStopsAtAWallAndAJumpLandsBack()
 	{
-		Playing();
+		World.Playing();
 		World.Place(0, 1, -4.5f);
-		Walk(1, 30);
+		World.Walk(1, 30);
 		Assert.InRange(PlayerAt.z, -5.75f, -5);
 		World.Press("Jump");
 		World.Steps(2);
@@ -39,8 +24,8 @@ public class PlayTests
 	[Fact]
 	public void ChargedPlayerPassesTheFieldOfItsCharge()
 	{
-		Playing();
-		Walk(1, 40);
+		World.Playing();
+		World.Walk(1, 40);
 		Assert.Equal("GREEN", World.Player.charge);
 		Assert.True(PlayerAt.z < -7);
 	}
@@ -48,16 +33,16 @@ public class PlayTests
 	[Fact]
 	public void FryerOfAnotherChargeKillsAndSoDoesALongFall()
 	{
-		Playing();
+		World.Playing();
 		World.Player.charge = "RED";
-		Walk(-1, 15);
+		World.Walk(-1, 15);
 		Assert.False(World.Player.dying);
 		World.Player.charge = "GREEN";
 		World.Place(0, 1, 0);
-		Walk(-1, 15);
+		World.Walk(-1, 15);
 		Assert.True(World.Player.dying);
 
-		Playing();
+		World.Playing();
 		World.Place(50, 1, 0);
 		World.Steps(148);
 		Assert.False(World.Player.dying);
@@ -68,7 +53,7 @@ public class PlayTests
 	[Fact]
 	public void DeathFadesAndRespawnsWithTheFirstChargeKeyAndLockedDoor()
 	{
-		Playing();
+		World.Playing();
 		World.Place(0, 1, -10);
 		World.Steps(2);
 		World.Player.fixedAxis = new Vector3(0, 0, 1);
@@ -78,7 +63,7 @@ public class PlayTests
 		Assert.True(exit.open);
 		World.Player.fixedAxis = new Vector3(1, 0, 0);
 		World.Place(0, 1, 1);
-		Walk(-1, 3);
+		World.Walk(-1, 3);
 		Assert.True(World.Master.fading);
 		World.Steps(60);
 		Assert.False(World.Player.dying);
@@ -92,7 +77,7 @@ public class PlayTests
 	[Fact]
 	public void EscapeDuringPlayGoesBackToTheRing()
 	{
-		Playing();
+		World.Playing();
 		World.Press("Escape");
 		World.Steps(1);
 		Assert.False(World.Master.playing);
@@ -107,14 +92,14 @@ public class PlayTests
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			if (i == 0) Playing();
+			if (i == 0) World.Playing();
 			else World.Master.playing = true;
 			// the last time the teddy is left behind
-			if (i == 2) Walk(1, 110);
+			if (i == 2) World.Walk(1, 110);
 			else
 			{
-				Walk(1, 120);
-				Walk(-1, 8);
+				World.Walk(1, 120);
+				World.Walk(-1, 8);
 			}
 			World.Press("Exit");
 			World.Steps(1);
@@ -131,7 +116,7 @@ public class PlayTests
 	[Fact]
 	public void CameraLooksAlongFixedAxisAtThePlayerWhilePrecise()
 	{
-		Playing();
+		World.Playing();
 		World.Press("CameraToggle");
 		World.Steps(1);
 		World.Press();

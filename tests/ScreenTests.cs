@@ -54,12 +54,8 @@ public class ScreenTests
 	[Fact]
 	public void FadeIsDrawnLastWhileADeathFades()
 	{
-		World.MainScene();
-		World.Master.topMenu = false;
-		World.Master.playing = true;
-		Input.axes["Horizontal"] = -1;
-		World.Steps(10);
-		World.Press();
+		World.Playing();
+		World.Walk(-1, 10);
 		World.Steps(20);
 		Assert.True(World.Player.dying);
 		string fade = GUI.drawn[GUI.drawn.Count - 1];

@@ -21,6 +21,23 @@ static class World
 		Steps(2);
 	}
 
+	// scene_Main, playing its level
+	public static void Playing()
+	{
+		MainScene();
+		Master.topMenu = false;
+		Master.playing = true;
+	}
+
+	// the pad held sideways for some steps, then let go
+	public static void Walk(float horizontal, int steps)
+	{
+		Press();
+		Input.axes["Horizontal"] = horizontal;
+		Steps(steps);
+		Press();
+	}
+
 	public static void Steps(int n)
 	{
 		for (int i = 0; i < n; i++) Scene.Step();
