@@ -93,7 +93,7 @@ public class MasterScript : MonoBehaviour {
 	private float mouseActivity=0;
 	
 	void Start(){
-		loadTiems();
+		loadSettings();
 		
 		redColor=new Color(sliderR, sliderG, sliderB);
 		greenColor=new Color(sliderBR, sliderBG, sliderBB);
@@ -382,7 +382,7 @@ public class MasterScript : MonoBehaviour {
 				greenColor=new Color(sliderBR, sliderBG, sliderBB);
 				
 				if(GUI.Button(new Rect(Screen.width/2-100,580,200,40), "Back")){
-					saveTiems();
+					saveSettings();
 					currentTopMenu="TOP";
 				}
 			}
@@ -514,7 +514,7 @@ public class MasterScript : MonoBehaviour {
 	/// Missing keys fall back to the defaults, matching the field initialisers; flags are stored as
 	/// 0 or 1 ints.
 	/// </summary>
-	void loadTiems(){
+	void loadSettings(){
 		if (PlayerPrefs.GetInt("INVERTX", 0)==0){
 			invertX=false;
 		}else{
@@ -568,7 +568,7 @@ public class MasterScript : MonoBehaviour {
 		}
 	}
 	
-	void saveTiems(){
+	void saveSettings(){
 
 		
 		if (invertX==false){
