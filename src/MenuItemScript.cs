@@ -146,8 +146,8 @@ public class MenuItemScript : MonoBehaviour {
 			reappearTime=true;
 			// Hide and show each run once per change of the playing state, using the two flags as
 			// edge triggers.
-			if(dissapearTime==true){
-				dissapearTime=false;
+			if(disappearTime==true){
+				disappearTime=false;
 				
 				renderer.enabled=false;
 				
@@ -158,7 +158,7 @@ public class MenuItemScript : MonoBehaviour {
 			
 			
 		}else{
-			dissapearTime=true;
+			disappearTime=true;
 			//show
 			if(reappearTime==true){
 				reappearTime=false;
@@ -203,6 +203,6 @@ public class MenuItemScript : MonoBehaviour {
 	private bool reappearTime=false;
 	private Vector3 startPos;
 	
-	private bool dissapearTime=true;
+	private bool disappearTime=true;
 	
 }

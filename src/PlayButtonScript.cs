@@ -8,7 +8,7 @@ public class PlayButtonScript : MonoBehaviour {
 	private MasterScript masterScript;
 	
 	private bool reappearTime=false;
-	private bool dissapearTime=false;
+	private bool disappearTime=false;
 	
 	void Start(){
 		
@@ -33,8 +33,8 @@ public class PlayButtonScript : MonoBehaviour {
 		
 		if(masterScript.playing==true){
 			reappearTime=true;
-			if(dissapearTime==true){
-				dissapearTime=false;
+			if(disappearTime==true){
+				disappearTime=false;
 			
 			
 				// Renderers are toggled two levels deep; each child and grandchild needs a
@@ -58,7 +58,7 @@ public class PlayButtonScript : MonoBehaviour {
 			}
 			
 			
-			dissapearTime=true;
+			disappearTime=true;
 			//show
 			if(reappearTime==true){
 				reappearTime=false;
