@@ -79,7 +79,7 @@ public class LevelManagerScript : MonoBehaviour {
 		// are cleared first so the new level's targets start fresh.
 		if(loadNextLevel)
 		{
-		camScript.camTargets = new System.Collections.ArrayList();	
+		camScript.camTargets = new ArrayList();	
 		loadNextLevel = false;	
 						
 			switch(currentLoadedLevel)
@@ -150,12 +150,11 @@ public class LevelManagerScript : MonoBehaviour {
 		if(selectionMade)
 		{	
 			selectionMade = false;
-			// This local hides the field, so the field is written through this.theLevel below.
-			int theLevel = 0;
+			int chosenLevel = 0;
 			
 			// Picks the menu position nearest the camera; positions 1000 units away or more are
 			// never picked and leave the choice at 0.
-			float highestDist = 1000;
+			float nearestDist = 1000;
 			
 			for(int i = 0; i < masterScript.menuPositions.Count; i++)
 			{
@@ -164,22 +163,22 @@ public class LevelManagerScript : MonoBehaviour {
 				
 			toPosition -= theCam.transform.position;
 			
-				if(toPosition.magnitude < highestDist)
+				if(toPosition.magnitude < nearestDist)
 				{
-					highestDist = toPosition.magnitude;
+					nearestDist = toPosition.magnitude;
 					// Menu index 0 is level 1.
-					theLevel = i + 1; 	
+					chosenLevel = i + 1; 	
 				}
 			}
 			
 					
 			// Choosing the level that is already loaded starts play instead of reloading it.
-			if(masterScript.currentLevelInt != theLevel)
+			if(masterScript.currentLevelInt != chosenLevel)
 			{
-			masterScript.currentLevelInt = theLevel;
+			masterScript.currentLevelInt = chosenLevel;
 			currentLoadedLevel = masterScript.currentLevelInt;
 			loadNextLevel = true;
-			Destroy(this.theLevel);
+			Destroy(theLevel);
 			}
 			else
 			{
