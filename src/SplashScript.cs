@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class SplashScript : MonoBehaviour {
 	
-	public SplashScript(){
-		
-	}
-	
 	public Texture2D fadeTex;
 	public Texture2D bgTex;
 	public Texture2D frame1;

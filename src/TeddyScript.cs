@@ -1,10 +1,6 @@
 using UnityEngine;
 
 public class TeddyScript : MonoBehaviour {
-	public TeddyScript(){
-		
-	}
-	
 	ExitScript exitScript;
 	GameObject thePlayer;
 	PlayerScript playerScript;

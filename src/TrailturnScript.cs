@@ -1,11 +1,6 @@
 using UnityEngine;
 
 public class TrailturnScript : MonoBehaviour {
-	public TrailturnScript(){
-		targetRot = targetRot;
-		targetEul = targetEul;
-	}
-	
 
 	float changeTicker = 0;
 	float jumpAmount = 90;
